@@ -1,0 +1,209 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.Advertisements;
+using System.Collections.Generic;
+using UnityEngine.UI;
+
+
+/// <summary>
+/// Sets up a level on scene start: timer, state reset, start point, scenery, sky and the ad
+/// counter.
+/// </summary>
+public class Deer_PlayLoader : MonoBehaviour
+{
+    /// <summary>
+    /// Starts at 4 so the first load shows an ad; afterwards one ad every 4 loads, since static
+    /// values last across scene reloads.
+    /// </summary>
+    public static int incrementShowAds = 4;
+    public static float timer;
+    public GameObject playerOBJ;
+
+    public GameObject wold_voice, maincam4sky;
+    public Material skyDawnDusk, skyOvercast, skySunny1, skySunny2, skySunny3;
+    bool firstLevel;
+    void Start()
+    {
+
+        timer = Deer_Loader.TotalFinishTime[(Deer_Loader.Deer_CurretnLevel) - 1];
+        setAllNewStart();
+        StartCoroutine(WolfVoice());
+        if (incrementShowAds == 4)
+        {
+            incrementShowAds = 0;
+            ShowUnityVidAd();
+            print("unity ad at GamePlay Loader");
+        }
+        incrementShowAds++;
+        print("Vide ADCounter" + incrementShowAds);
+
+    }
+
+    public void ShowUnityVidAd()
+    {
+
+        if (Advertisement.IsReady())
+
+        {
+            Advertisement.Show();
+
+
+        }
+    }
+
+
+    IEnumerator WolfVoice()
+    {
+        yield return new WaitForSeconds(8);
+        wold_voice.SetActive(true);
+
+        StartCoroutine(wolfvoice2());
+    }
+
+    IEnumerator wolfvoice2()
+    {
+        yield return new WaitForSeconds(8);
+        wold_voice.SetActive(false);
+
+    }
+
+
+    public void setAllNewStart()
+    {
+
+        Deer_Player_GameOver.isGameOver = false;
+        Deer_Player_GameOver.isLevelFinish = false;
+        RewardedUnityVid.hasOfferedRewarede = false;
+
+        // Needs Player child 0 to hold "GunAndHands" with the game-over script and a
+        // CapsuleCollider.
+        GameObject.Find("Player").transform.GetChild(0).Find("GunAndHands").GetComponent<Deer_Player_GameOver>().tmr = timer;
+
+        GameObject.Find("Player").transform.GetChild(0).Find("GunAndHands").GetComponent<CapsuleCollider>().enabled = true;
+        // Restores normal speed after a pause or headshot slow motion.
+        Time.timeScale = 1;
+
+        LoadCurrentLevel(Deer_Loader.Deer_CurretnLevel);
+
+    }
+
+    public void UIPause_Menu()
+    {
+        GameObject.Find("DeerControl").transform.Find("Canvas").gameObject.SetActive(false);
+        GameObject.Find("UIPause").transform.Find("Canvas").gameObject.SetActive(true);
+    }
+
+    void LoadCurrentLevel(int currLevel)
+    {
+
+        //For All Remaining Levels
+        GameObject.Find("Deer_" + currLevel).transform.Find("Jungle_" + currLevel).gameObject.SetActive(true);
+        switch (currLevel)
+        {
+            case 1:
+                AssigneLevel1();
+
+                break;
+            case 2:
+                AssigneLevel2();
+                break;
+            case 3:
+                AssigneLevel3();
+                break;
+            case 4:
+                AssigneLevel4();
+                break;
+            case 5:
+                AssigneLevel5();
+                break;
+            case 6:
+                AssigneLevel6();
+                break;
+            case 7:
+                AssigneLevel7();
+                break;
+            case 8:
+                AssigneLevel8();
+                break;
+            case 9:
+                AssigneLevel9();
+                break;
+
+            // Levels outside 1 to 9 keep the scene's default position and sky.
+            default:
+                print("Default Executed in switch - case....");
+                break;
+        }
+    }
+
+    public void AssigneLevel1()
+    {
+        GameObject.Find("Player").transform.position = new Vector3(-82.6f, 5.2f, -354.4f);
+        // Each level turns one environment on and the other off. GameObject.Find does not see
+        // inactive objects, so both must be active when the scene loads.
+        GameObject.Find("Deer_Environment_2").transform.gameObject.SetActive(true);
+        GameObject.Find("Deer_Environment_1").transform.gameObject.SetActive(false);
+        maincam4sky.GetComponent<Skybox>().material = skySunny1;
+    }
+    public void AssigneLevel2()
+    {
+        GameObject.Find("Player").transform.position = new Vector3(-42.16f, 5.78f, 0.14f);
+        GameObject.Find("Deer_Environment_2").transform.gameObject.SetActive(false);
+        GameObject.Find("Deer_Environment_1").transform.gameObject.SetActive(true);
+        maincam4sky.GetComponent<Skybox>().material = skyDawnDusk;
+    }
+    public void AssigneLevel3()
+    {
+        GameObject.Find("Deer_Environment_1").transform.gameObject.SetActive(false);
+        GameObject.Find("Deer_Environment_2").transform.gameObject.SetActive(true);
+        GameObject.Find("Player").transform.position = new Vector3(-17.76f, 5.78f, -476f);
+        maincam4sky.GetComponent<Skybox>().material = skySunny2;
+    }
+    public void AssigneLevel4()
+    {
+        GameObject.Find("Player").transform.position = new Vector3(-149.5f, 4.76f, 82.1f);
+        GameObject.Find("Deer_Environment_2").transform.gameObject.SetActive(false);
+        GameObject.Find("Deer_Environment_1").transform.gameObject.SetActive(true);
+        maincam4sky.GetComponent<Skybox>().material = skySunny3;
+    }
+    public void AssigneLevel5()
+    {
+        GameObject.Find("Deer_Environment_1").transform.gameObject.SetActive(false);
+        GameObject.Find("Deer_Environment_2").transform.gameObject.SetActive(true);
+        GameObject.Find("Player").transform.position = new Vector3(-17.76f, 5.78f, -476f);
+        maincam4sky.GetComponent<Skybox>().material = skyDawnDusk;
+    }
+    public void AssigneLevel6()
+    {
+        GameObject.Find("Player").transform.position = new Vector3(-177, 3.5f, -507f);
+        GameObject.Find("Deer_Environment_1").transform.gameObject.SetActive(false);
+        GameObject.Find("Deer_Environment_2").transform.gameObject.SetActive(true);
+        maincam4sky.GetComponent<Skybox>().material = skyOvercast;
+    }
+    public void AssigneLevel7()
+    {
+
+        GameObject.Find("Deer_Environment_1").transform.gameObject.SetActive(true);
+        GameObject.Find("Deer_Environment_2").transform.gameObject.SetActive(false);
+        GameObject.Find("Player").transform.position = new Vector3(26.52f, 6.1f, 184f);
+        maincam4sky.GetComponent<Skybox>().material = skySunny2;
+    }
+    public void AssigneLevel8()
+    {
+        GameObject.Find("Player").transform.position = new Vector3(-248.9f, 2.76f, -354.4f);
+        GameObject.Find("Deer_Environment_2").transform.gameObject.SetActive(true);
+        GameObject.Find("Deer_Environment_1").transform.gameObject.SetActive(false);
+        maincam4sky.GetComponent<Skybox>().material = skySunny1;
+    }
+    public void AssigneLevel9()
+    {
+        GameObject.Find("Player").transform.position = new Vector3(-121.7f, 5.7f, 17.37f);
+        GameObject.Find("Deer_Environment_2").transform.gameObject.SetActive(false);
+        GameObject.Find("Deer_Environment_1").transform.gameObject.SetActive(true);
+        maincam4sky.GetComponent<Skybox>().material = skyDawnDusk;
+    }
+
+
+
+
+}
