@@ -74,6 +74,7 @@ public class Deer_PlayLoader : MonoBehaviour
         Deer_Player_GameOver.isGameOver = false;
         Deer_Player_GameOver.isLevelFinish = false;
         RewardedUnityVid.hasOfferedRewarede = false;
+        ScoreCollectin.score = 0;
 
         // Needs Player child 0 to hold "GunAndHands" with the game-over script and a
         // CapsuleCollider.

@@ -1,0 +1,6 @@
+/// <summary>
+/// A deer standing still.
+/// </summary>
+public class Deer_Idel : DeerRayCast
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A running deer.
+/// </summary>
+public class Deer_Run : DeerRayCast
+{
+}

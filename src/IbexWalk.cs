@@ -1,0 +1,6 @@
+/// <summary>
+/// A walking ibex; it counts as a deer does.
+/// </summary>
+public class IbexWalk : DeerRayCast
+{
+}
