@@ -4,13 +4,13 @@ using UnityEngine.Advertisements;
 
 
 /// <summary>
-/// Freezes the game once the pause object first starts. Every button restores timeScale 1 before
+/// Freezes the game each time the pause menu opens. Every button restores timeScale 1 before
 /// going on.
 /// </summary>
 public class DeerPause : MonoBehaviour {
 
 	// Use this for initialization
-	void Start () {
+	void OnEnable () {
 		Time.timeScale = 0;
 	}
 	

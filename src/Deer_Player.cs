@@ -160,9 +160,6 @@ public class Deer_Player : MonoBehaviour
         else if (GameManager.SelectedGUNNumber == 3)
         {
             Gun4.GetComponent<Animation>().Play("awp_fire");
-            // Gun 3 starts gun_animation here and again below, so its reload animation and sound
-            // are triggered twice per shot.
-            StartCoroutine(gun_animation());
         }
         StartCoroutine(shotEffect());
         StartCoroutine(gun_animation());
@@ -269,7 +266,7 @@ public class Deer_Player : MonoBehaviour
             GameObject tempTar = c.gameObject;
             // Slow motion at 0.6 speed for the headshot; nothing in this method restores it.
             Time.timeScale = 0.6f;
-            StartCoroutine(call_Particle_());
+            StartCoroutine(call_Particle_(hit.point));
         }
         else if (c.gameObject.tag == "Land")
         {
@@ -286,14 +283,14 @@ public class Deer_Player : MonoBehaviour
     }
 
     /// <summary>
-    /// Waits 1 second, scaled by timeScale, so about 1.67 real seconds at 0.6. Reads the shared hit
-    /// field then, so a later shot can move the blood.
+    /// Waits 1 second, scaled by timeScale, so about 1.67 real seconds at 0.6, then bleeds where the
+    /// head was hit.
     /// </summary>
-    IEnumerator call_Particle_()
+    IEnumerator call_Particle_(Vector3 headHitPoint)
     {
         yield return new WaitForSeconds(1f);
-        Instantiate(bloodHitPrtcl, hit.point, Quaternion.identity);
-        Instantiate(bloodSpry, hit.point, Quaternion.identity);
+        Instantiate(bloodHitPrtcl, headHitPoint, Quaternion.identity);
+        Instantiate(bloodSpry, headHitPoint, Quaternion.identity);
     }
 
     /// <summary>

@@ -96,10 +96,10 @@ public class Deer_Player_GameOver : MonoBehaviour
     void checkForBulletFinish()
     {
 
-        // Runs every frame while out of bullets, so a new 5 second coroutine starts each frame
-        // until a flag is set.
-        if (Deer_Loader.GivenBullet[(Deer_Loader.Deer_CurretnLevel) - 1] <= Deer_Player.playerBulletCount)
+        // Starts the 5 second wait once a level.
+        if (!GameOOrFinish && Deer_Loader.GivenBullet[(Deer_Loader.Deer_CurretnLevel) - 1] <= Deer_Player.playerBulletCount)
         {
+            GameOOrFinish = true;
             StartCoroutine(_waittocheckifPlayerDead());
             GameObject.Find("DeerControl").transform.GetChild(0).Find("btnshoot").GetComponent<Button>().interactable = false;
 
@@ -146,8 +146,8 @@ public class Deer_Player_GameOver : MonoBehaviour
     {
         tmr -= Time.deltaTime;
         string minutes = Mathf.Floor(tmr / 60).ToString("00");
-        // tmr % 60 formatted with "00" rounds, so 59.6 seconds shows as "60".
-        string seconds = (tmr % 60).ToString("00");
+        // Whole seconds left in the minute.
+        string seconds = Mathf.Floor(tmr % 60).ToString("00");
         // The warning plays once when one to two seconds into the last 20; the isPlaying check
         // stops it restarting.
         if (tmr <= 20 && tmr >= 19 && !timeupsound.isPlaying)

@@ -33,7 +33,8 @@ public class EndTests : Game
     public void J13_the_clock_counts_down_warns_and_ends_the_level()
     {
         Play(1, 0);
-        Do("wait 99.8");
+        Assert.Equal(" 01 : 59", Text("txttimner"));
+        Do("wait 99.7");
         Assert.Matches(new Regex(@"^ 00 : 2\d$"), Text("txttimner"));
         Assert.DoesNotContain("sound: timeup", Printed);
         Do("wait 0.5");
@@ -59,6 +60,8 @@ public class EndTests : Game
         Assert.False(HudShown);
         Do("wait 2.5");
         Assert.True(Shown("GameOverPanel"));
+        Do("touch Wolf", "wait 0.1");
+        Assert.Equal("Animal Attck", Deer_Player_GameOver.strReason4GameOver);
 
         Play(1, 0);
         for (int shot = 0; shot < 5; shot++) Shoot("Rock");
@@ -113,7 +116,9 @@ public class EndTests : Game
         Assert.False(GameObject.Find("UIPause").transform.Find("Canvas").gameObject.activeSelf);
 
         Shoot("Deer");
-        Do("UIPause_Menu", "wait 0.1", "OnClickRestart", "wait 0.1");
+        Do("UIPause_Menu");
+        Assert.Equal(0, Time.timeScale);
+        Do("OnClickRestart", "wait 0.1");
         Assert.Equal(0, ScoreCollectin.score);
         Assert.True(GameObject.Find("Deer").GetComponent<Collider>().enabled);
         Assert.Equal(1, Time.timeScale);

@@ -22,7 +22,7 @@ public class ShotTests : Game
         Assert.Equal("7", Text("BulletCounter"));
         Do("wait 1");
         Assert.True(GameObject.Find("Gun4").GetComponent<Animation>().IsPlaying("awp_load"));
-        Assert.Contains("sound: reload", Printed);
+        Assert.Equal(1, Count("sound: reload"));
 
         Play(1, 2);
         Do("aim Rock", "OnClickgun_fire", "wait 0.1");
@@ -66,8 +66,9 @@ public class ShotTests : Game
         Shoot("WolfHead");
         Assert.True(Shown("Bullet"));
         Assert.Equal(0.6f, Time.timeScale);
+        Shoot("Rock");
         Assert.False(Shown("BloodHit"));
-        Do("wait 1.6");
+        Do("wait 1.5");
         Assert.True(Distance(At("BloodHit"), head) <= 0.51f);
     }
 
