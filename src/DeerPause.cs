@@ -9,7 +9,7 @@ using UnityEngine.Advertisements;
 /// </summary>
 public class DeerPause : MonoBehaviour {
 
-	// Use this for initialization
+	// Runs each time the pause menu is shown.
 	void OnEnable () {
 		Time.timeScale = 0;
 	}

@@ -40,14 +40,15 @@ public class Deer_Player_GameOver : MonoBehaviour
     }
 
     /// <summary>
-    /// Any contact with an enemy-tagged trigger ends the game at once.
+    /// Any contact with an enemy-tagged trigger ends the game at once, unless the level has already
+    /// ended.
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
-        if (other.gameObject.tag == "Enemybody" || other.gameObject.tag == "Enemyhead" ||
+        if (!isGameOver && !isLevelFinish && (other.gameObject.tag == "Enemybody" || other.gameObject.tag == "Enemyhead" ||
             other.gameObject.tag == "Enemy"||other.gameObject.tag == "WolfRayCast"||
                  other.gameObject.tag == "EnemyAttckTiger" || other.gameObject.tag == "Enemy_2"
-                 || other.gameObject.tag == "Enemydeadbody")
+                 || other.gameObject.tag == "Enemydeadbody"))
         {
             print("Zombie Attack here");
             attckZombie++;
@@ -110,9 +111,9 @@ public class Deer_Player_GameOver : MonoBehaviour
     IEnumerator _waittocheckifPlayerDead()
     {
         yield return new WaitForSeconds(5);
-        // The wait lets the last shots' kills raise the score; a finish in that time cancels the
-        // loss.
-        if (!isLevelFinish)
+        // The wait lets the last shots' kills raise the score; a finish or another loss in that
+        // time cancels this one.
+        if (!isLevelFinish && !isGameOver)
         {
             isGameOver = true;
             strReason4GameOver = "Bullets Finished";

@@ -61,7 +61,7 @@ public class EndTests : Game
         Do("wait 2.5");
         Assert.True(Shown("GameOverPanel"));
         Do("touch Wolf", "wait 0.1");
-        Assert.Equal("Animal Attck", Deer_Player_GameOver.strReason4GameOver);
+        Assert.Equal("Bullets Finished", Deer_Player_GameOver.strReason4GameOver);
 
         Play(1, 0);
         for (int shot = 0; shot < 5; shot++) Shoot("Rock");
@@ -90,6 +90,12 @@ public class EndTests : Game
         Assert.False(Shown("GameOverPanel"));
         Do("wait 0.2");
         Assert.True(Shown("GameOverPanel") && !Shown("Hit_Blood"));
+
+        Play(1, 0);
+        FinishLevel1();
+        Do("touch Wolf");
+        Assert.Equal(3, ScoreCollectin.score);
+        Assert.False(Deer_Player_GameOver.isGameOver);
     }
 
     [Fact]
