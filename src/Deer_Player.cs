@@ -194,10 +194,8 @@ public class Deer_Player : MonoBehaviour
     void EnemyTar(Collider c)
     {
         print(c.gameObject.tag + " this is with bullet touched");
-        bool Obhit = false;
         if (c.gameObject.tag == "IbexRayCast")
         {
-            Obhit = true;
             // Uses the shared hit field, which the caller has just filled for this collider.
             hit.collider.gameObject.GetComponent<IbexWalk>().EnemyDead();
             laserline.SetPosition(0, c.gameObject.transform.GetChild(0).transform.position);
@@ -210,7 +208,6 @@ public class Deer_Player : MonoBehaviour
         //DeerBullet
         else if (c.gameObject.tag == "DeerWalk")
         {
-            Obhit = true;
             hit.collider.gameObject.GetComponent<DeerRayCast>().EnemyDead();
             laserline.SetPosition(0, c.gameObject.transform.GetChild(0).transform.position);
             Debug.DrawLine(this.gameObject.transform.position, hit.point, Color.cyan);
@@ -223,7 +220,6 @@ public class Deer_Player : MonoBehaviour
         else if (c.gameObject.tag == "DeerRun")
         {
             print("Is It Deer");
-            Obhit = true;
             hit.collider.gameObject.GetComponent<Deer_Run>().EnemyDead();
             laserline.SetPosition(0, c.gameObject.transform.GetChild(0).transform.position);
             Debug.DrawLine(this.gameObject.transform.position, hit.point, Color.cyan);
@@ -234,7 +230,6 @@ public class Deer_Player : MonoBehaviour
         }
         else if (c.gameObject.tag == "DeerIdel")
         {
-            Obhit = true;
             hit.collider.gameObject.GetComponent<Deer_Idel>().EnemyDead();
             laserline.SetPosition(0, c.gameObject.transform.GetChild(0).transform.position);
             Debug.DrawLine(this.gameObject.transform.position, hit.point, Color.cyan);
@@ -246,7 +241,6 @@ public class Deer_Player : MonoBehaviour
         //End of DeerBullet Logic
         else if (c.gameObject.tag == "Enemydeadbody")
         {
-            Obhit = true;
             hit.collider.gameObject.GetComponent<WolfRunObj>().EnemyDead();
             laserline.SetPosition(0, c.gameObject.transform.GetChild(0).transform.position);
             Debug.DrawLine(this.gameObject.transform.position, hit.point, Color.cyan);
@@ -259,18 +253,15 @@ public class Deer_Player : MonoBehaviour
 
         else if (c.gameObject.tag == "Enemyhead")
         {
-            Obhit = true;
-            GameObject tempbull = (GameObject)Instantiate(bullet_shot, golistartpos.position, golistartpos.rotation);
+            Instantiate(bullet_shot, golistartpos.position, golistartpos.rotation);
             print(targatedForHeadshot.gameObject.name + " : " + c.gameObject.name);
             targatedForHeadshot = c.gameObject;
-            GameObject tempTar = c.gameObject;
             // Slow motion at 0.6 speed for the headshot; nothing in this method restores it.
             Time.timeScale = 0.6f;
             StartCoroutine(call_Particle_(hit.point));
         }
         else if (c.gameObject.tag == "Land")
         {
-            Quaternion hitRotation = Quaternion.FromToRotation(Vector3.up, hit.normal);
             GetComponent<AudioSource>().PlayOneShot(tank_floor_sound);
             Vector3 pos = hit.point;
             // Blast spawns 2 units above the ground hit point.

@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class Deer_Rate : MonoBehaviour {
 
-    public Deer_Rate() {
-
-	}
 	// Use this for initialization
 	void Start () {
 	
