@@ -48,7 +48,7 @@ public static class Host
                 break;
             case "play":
                 // Stands for the level and gun screens, which are not in these scripts.
-                Deer_Loader.Deer_CurretnLevel = int.Parse(words[1]);
+                Deer_Loader.Deer_CurrentLevel = int.Parse(words[1]);
                 GameManager.SelectedGUNNumber = int.Parse(words[2]);
                 Application.LoadLevel("DeerPlay");
                 break;

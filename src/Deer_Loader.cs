@@ -3,7 +3,7 @@
 /// </summary>
 public class Deer_Loader
 {
-    public static int Deer_CurretnLevel = 1;
+    public static int Deer_CurrentLevel = 1;
     /// <summary>Seconds to finish each level.</summary>
     public static float[] TotalFinishTime = { 120, 120, 150, 150, 180, 180, 210, 210, 240 };
     /// <summary>Bullets given for each level.</summary>

@@ -25,7 +25,7 @@ public class Deer_PlayLoader : MonoBehaviour
     void Start()
     {
 
-        timer = Deer_Loader.TotalFinishTime[(Deer_Loader.Deer_CurretnLevel) - 1];
+        timer = Deer_Loader.TotalFinishTime[(Deer_Loader.Deer_CurrentLevel) - 1];
         setAllNewStart();
         StartCoroutine(WolfVoice());
         if (incrementShowAds == 4)
@@ -73,7 +73,7 @@ public class Deer_PlayLoader : MonoBehaviour
 
         Deer_Player_GameOver.isGameOver = false;
         Deer_Player_GameOver.isLevelFinish = false;
-        RewardedUnityVid.hasOfferedRewarede = false;
+        RewardedUnityVid.hasOfferedReward = false;
         ScoreCollectin.score = 0;
 
         // Needs Player child 0 to hold "GunAndHands" with the game-over script and a
@@ -84,7 +84,7 @@ public class Deer_PlayLoader : MonoBehaviour
         // Restores normal speed after a pause or headshot slow motion.
         Time.timeScale = 1;
 
-        LoadCurrentLevel(Deer_Loader.Deer_CurretnLevel);
+        LoadCurrentLevel(Deer_Loader.Deer_CurrentLevel);
 
     }
 

@@ -88,7 +88,7 @@ public class Deer_Player : MonoBehaviour
     void Update()
     {
         //-Text for shoot count
-        txtShootCount.text = Deer_Loader.GivenBullet[(Deer_Loader.Deer_CurretnLevel) - 1] - playerBulletCount + "";
+        txtShootCount.text = Deer_Loader.GivenBullet[(Deer_Loader.Deer_CurrentLevel) - 1] - playerBulletCount + "";
         //end Text for shoot count
 
         float distance = Mathf.Infinity;

@@ -27,11 +27,11 @@ public class Deer_Player_GameOver : MonoBehaviour
         GameOOrFinish = false;
 
         GameObject.Find("DeerControl").transform.Find("Canvas").Find("txtlevelno").
-            GetComponent<Text>().text = " " + Deer_Loader.Deer_CurretnLevel;
+            GetComponent<Text>().text = " " + Deer_Loader.Deer_CurrentLevel;
         timeText = GameObject.Find("DeerControl").transform.Find("Canvas").Find("txttimner").GetComponent<Text>();
         // Also sets the loader's static timer from the level table; indexes are level - 1, so the
         // level must be 1 or above.
-        Deer_PlayLoader.timer = Deer_Loader.TotalFinishTime[(Deer_Loader.Deer_CurretnLevel) - 1];
+        Deer_PlayLoader.timer = Deer_Loader.TotalFinishTime[(Deer_Loader.Deer_CurrentLevel) - 1];
 
         tmr = Deer_PlayLoader.timer;
         timeText.text = " " + tmr.ToString();
@@ -85,7 +85,7 @@ public class Deer_Player_GameOver : MonoBehaviour
         {
             // Compares the displayed text, so the reward offer appears only while exactly one
             // bullet remains.
-            if (BulleTXT.text == "1" && !RewardedUnityVid.hasOfferedRewarede)
+            if (BulleTXT.text == "1" && !RewardedUnityVid.hasOfferedReward)
             {
                 GameObject.Find("ShowRewardVideo").transform.GetChild(0).gameObject.SetActive(true);
 
@@ -98,7 +98,7 @@ public class Deer_Player_GameOver : MonoBehaviour
     {
 
         // Starts the 5 second wait once a level.
-        if (!GameOOrFinish && Deer_Loader.GivenBullet[(Deer_Loader.Deer_CurretnLevel) - 1] <= Deer_Player.playerBulletCount)
+        if (!GameOOrFinish && Deer_Loader.GivenBullet[(Deer_Loader.Deer_CurrentLevel) - 1] <= Deer_Player.playerBulletCount)
         {
             GameOOrFinish = true;
             StartCoroutine(_waittocheckifPlayerDead());
@@ -123,7 +123,7 @@ public class Deer_Player_GameOver : MonoBehaviour
 
     void CheckForLevelFinish()
     {
-        if (ScoreCollectin.score >= Deer_Loader.Deer_Finish[(Deer_Loader.Deer_CurretnLevel) - 1])
+        if (ScoreCollectin.score >= Deer_Loader.Deer_Finish[(Deer_Loader.Deer_CurrentLevel) - 1])
         {
             isLevelFinish = true;
             // Shows the rate prompt when the stored max level equals 2; otherwise the finish

@@ -3,5 +3,5 @@
 /// </summary>
 public class RewardedUnityVid
 {
-    public static bool hasOfferedRewarede;
+    public static bool hasOfferedReward;
 }
