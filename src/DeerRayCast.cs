@@ -15,6 +15,6 @@ public class DeerRayCast : MonoBehaviour
     protected void Fall()
     {
         GetComponent<Collider>().enabled = false;
-        StartCoroutine(GameObject.Find("GunAndHands").GetComponent<Deer_Player>().WaitforDesableEnemyDeadboady(gameObject));
+        StartCoroutine(GameObject.Find("GunAndHands").GetComponent<Deer_Player>().WaitforDisableEnemyDeadBody(gameObject));
     }
 }

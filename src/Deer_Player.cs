@@ -15,7 +15,7 @@ public class Deer_Player : MonoBehaviour
     RaycastHit hit;
     public AudioClip gun_shoot_sound, Gun_reload_sound;
     string prev_goname = string.Empty;
-    string fcurr_goname = string.Empty;
+    string curr_goname = string.Empty;
     bool isShootClicked;
     public GameObject gun_point_Other_partical;
     /// <summary>
@@ -35,10 +35,10 @@ public class Deer_Player : MonoBehaviour
     Animator animat;
 
     /// <summary>
-    /// Last object hit by a headshot; starts as the player itself so the print in EnemyTar never
+    /// Last object hit by a headshot; starts as the player itself so the print in BulletHit never
     /// reads a null.
     /// </summary>
-    public static GameObject targatedForHeadshot;
+    public static GameObject targetedForHeadshot;
 
     public GameObject bulletExposion;
     public GameObject[] bulletsHall;
@@ -56,7 +56,7 @@ public class Deer_Player : MonoBehaviour
         // Expects a LineRenderer on this object; shotEffect toggles it as a brief tracer.
         laserline = GetComponent<LineRenderer>();
         playerBulletCount = 0;
-        targatedForHeadshot = this.gameObject;
+        targetedForHeadshot = this.gameObject;
         isShootClicked = false;
 
         // Only the gun matching SelectedGUNNumber (0 to 3) is shown; any other value leaves every
@@ -101,10 +101,10 @@ public class Deer_Player : MonoBehaviour
             // objects sharing a name count as the same target.
             if (hit.transform.gameObject.tag == "WolfRayCast")
             {
-                fcurr_goname = hit.transform.gameObject.name;//current collision object name
+                curr_goname = hit.transform.gameObject.name;//current collision object name
 
                 //Inc time if cross hair on same gameobject
-                if (prev_goname == fcurr_goname)
+                if (prev_goname == curr_goname)
                 {
                     crosshairFocusTime += Time.deltaTime;
                     if (crosshairFocusTime > Time_EnemyTakeShootPos)
@@ -116,7 +116,7 @@ public class Deer_Player : MonoBehaviour
                 else
                 {
                     // A new target restarts the focus timer from zero.
-                    prev_goname = fcurr_goname;
+                    prev_goname = curr_goname;
                     crosshairFocusTime = 0f;
                 }
             }
@@ -171,7 +171,7 @@ public class Deer_Player : MonoBehaviour
         if (Physics.Raycast(transform.position, forward, out hit, Mathf.Infinity))
         {
 
-            EnemyTar(hit.collider);
+            BulletHit(hit.collider);
             print(hit.distance + "Hit Here :  " + hit.collider.gameObject.name);
         }
 
@@ -191,7 +191,7 @@ public class Deer_Player : MonoBehaviour
     /// Routes a hit by tag. Every animal branch expects child 0 on the hit object as the tracer
     /// start and the matching script on the collider. Untagged hits only use up the bullet.
     /// </summary>
-    void EnemyTar(Collider c)
+    void BulletHit(Collider c)
     {
         print(c.gameObject.tag + " this is with bullet touched");
         if (c.gameObject.tag == "IbexRayCast")
@@ -254,11 +254,11 @@ public class Deer_Player : MonoBehaviour
         else if (c.gameObject.tag == "Enemyhead")
         {
             Instantiate(bullet_shot, golistartpos.position, golistartpos.rotation);
-            print(targatedForHeadshot.gameObject.name + " : " + c.gameObject.name);
-            targatedForHeadshot = c.gameObject;
+            print(targetedForHeadshot.gameObject.name + " : " + c.gameObject.name);
+            targetedForHeadshot = c.gameObject;
             // Slow motion at 0.6 speed for the headshot; nothing in this method restores it.
             Time.timeScale = 0.6f;
-            StartCoroutine(call_Particle_(hit.point));
+            StartCoroutine(headshotBlood(hit.point));
         }
         else if (c.gameObject.tag == "Land")
         {
@@ -277,7 +277,7 @@ public class Deer_Player : MonoBehaviour
     /// Waits 1 second, scaled by timeScale, so about 1.67 real seconds at 0.6, then bleeds where the
     /// head was hit.
     /// </summary>
-    IEnumerator call_Particle_(Vector3 headHitPoint)
+    IEnumerator headshotBlood(Vector3 headHitPoint)
     {
         yield return new WaitForSeconds(1f);
         Instantiate(bloodHitPrtcl, headHitPoint, Quaternion.identity);
@@ -287,7 +287,7 @@ public class Deer_Player : MonoBehaviour
     /// <summary>
     /// Hides the given object after 4 seconds.
     /// </summary>
-    public IEnumerator WaitforDesableEnemyDeadboady(GameObject go)
+    public IEnumerator WaitforDisableEnemyDeadBody(GameObject go)
     {
         yield return new WaitForSeconds(4);
         print("go.name :fff " + go.name);
