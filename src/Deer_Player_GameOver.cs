@@ -16,15 +16,15 @@ public class Deer_Player_GameOver : MonoBehaviour
     public AudioClip levelfinishSound, playerDead;
     public AudioSource timeupsound;
     public GameObject Hit_Blood;
-    bool GameOOrFinish;
-    Text BulleTXT;
-    int attckZombie;
+    bool isBulletFinish;
+    Text bulletText;
+    int attackCount;
     void OnEnable()
     {
 
         isGameOver = false;
         isLevelFinish = false;
-        GameOOrFinish = false;
+        isBulletFinish = false;
 
         GameObject.Find("DeerControl").transform.Find("Canvas").Find("txtlevelno").
             GetComponent<Text>().text = " " + Deer_Loader.Deer_CurrentLevel;
@@ -36,7 +36,7 @@ public class Deer_Player_GameOver : MonoBehaviour
         tmr = Deer_PlayLoader.timer;
         timeText.text = " " + tmr.ToString();
 
-        BulleTXT = GameObject.Find("DeerControl").transform.Find("Canvas").Find("BulletCounter").GetComponent<Text>();
+        bulletText = GameObject.Find("DeerControl").transform.Find("Canvas").Find("BulletCounter").GetComponent<Text>();
     }
 
     /// <summary>
@@ -51,7 +51,7 @@ public class Deer_Player_GameOver : MonoBehaviour
                  || other.gameObject.tag == "Enemydeadbody"))
         {
             print("Zombie Attack here");
-            attckZombie++;
+            attackCount++;
             Hit_Blood.SetActive(true);
             Animal_Attack();
 
@@ -63,7 +63,7 @@ public class Deer_Player_GameOver : MonoBehaviour
         // Once either flag is set, no more checks run, so only one outcome fires.
         if (!isGameOver && !isLevelFinish)
         {
-            checkFor_Rwarded();
+            checkForReward();
             CheckForTimeUp();
             CheckForLevelFinish();
             checkForBulletFinish();
@@ -79,13 +79,13 @@ public class Deer_Player_GameOver : MonoBehaviour
         PrepareGameOver();
     }
 
-    void checkFor_Rwarded()
+    void checkForReward()
     {
         if (!isLevelFinish || !isGameOver)
         {
             // Compares the displayed text, so the reward offer appears only while exactly one
             // bullet remains.
-            if (BulleTXT.text == "1" && !RewardedUnityVid.hasOfferedReward)
+            if (bulletText.text == "1" && !RewardedUnityVid.hasOfferedReward)
             {
                 GameObject.Find("ShowRewardVideo").transform.GetChild(0).gameObject.SetActive(true);
 
@@ -98,9 +98,9 @@ public class Deer_Player_GameOver : MonoBehaviour
     {
 
         // Starts the 5 second wait once a level.
-        if (!GameOOrFinish && Deer_Loader.GivenBullet[(Deer_Loader.Deer_CurrentLevel) - 1] <= Deer_Player.playerBulletCount)
+        if (!isBulletFinish && Deer_Loader.GivenBullet[(Deer_Loader.Deer_CurrentLevel) - 1] <= Deer_Player.playerBulletCount)
         {
-            GameOOrFinish = true;
+            isBulletFinish = true;
             StartCoroutine(_waittocheckifPlayerDead());
             GameObject.Find("DeerControl").transform.GetChild(0).Find("btnshoot").GetComponent<Button>().interactable = false;
 
@@ -137,7 +137,7 @@ public class Deer_Player_GameOver : MonoBehaviour
             }
             else
             {
-                LevelFinishPreapareGameove();
+                LevelFinishPrepareGameOver();
                 print("Check___FOR___NO RATE");
             }
         }
@@ -172,12 +172,12 @@ public class Deer_Player_GameOver : MonoBehaviour
         }
     }
 
-    void LevelFinishPreapareGameove()
+    void LevelFinishPrepareGameOver()
     {
         GameObject.Find("DeerControl").transform.GetChild(0).gameObject.SetActive(false);
-        StartCoroutine(WaittoLevle_Finish());
+        StartCoroutine(WaittoLevel_Finish());
     }
-    IEnumerator WaittoLevle_Finish()
+    IEnumerator WaittoLevel_Finish()
     {
         yield return new WaitForSeconds(2f);
         GetComponent<AudioSource>().PlayOneShot(levelfinishSound);
