@@ -102,32 +102,32 @@ public class Deer_PlayLoader : MonoBehaviour
         switch (currLevel)
         {
             case 1:
-                AssigneLevel1();
+                AssignLevel1();
 
                 break;
             case 2:
-                AssigneLevel2();
+                AssignLevel2();
                 break;
             case 3:
-                AssigneLevel3();
+                AssignLevel3();
                 break;
             case 4:
-                AssigneLevel4();
+                AssignLevel4();
                 break;
             case 5:
-                AssigneLevel5();
+                AssignLevel5();
                 break;
             case 6:
-                AssigneLevel6();
+                AssignLevel6();
                 break;
             case 7:
-                AssigneLevel7();
+                AssignLevel7();
                 break;
             case 8:
-                AssigneLevel8();
+                AssignLevel8();
                 break;
             case 9:
-                AssigneLevel9();
+                AssignLevel9();
                 break;
 
             // Levels outside 1 to 9 keep the scene's default position and sky.
@@ -137,7 +137,7 @@ public class Deer_PlayLoader : MonoBehaviour
         }
     }
 
-    public void AssigneLevel1()
+    public void AssignLevel1()
     {
         GameObject.Find("Player").transform.position = new Vector3(-82.6f, 5.2f, -354.4f);
         // Each level turns one environment on and the other off. GameObject.Find does not see
@@ -146,42 +146,42 @@ public class Deer_PlayLoader : MonoBehaviour
         GameObject.Find("Deer_Environment_1").transform.gameObject.SetActive(false);
         maincam4sky.GetComponent<Skybox>().material = skySunny1;
     }
-    public void AssigneLevel2()
+    public void AssignLevel2()
     {
         GameObject.Find("Player").transform.position = new Vector3(-42.16f, 5.78f, 0.14f);
         GameObject.Find("Deer_Environment_2").transform.gameObject.SetActive(false);
         GameObject.Find("Deer_Environment_1").transform.gameObject.SetActive(true);
         maincam4sky.GetComponent<Skybox>().material = skyDawnDusk;
     }
-    public void AssigneLevel3()
+    public void AssignLevel3()
     {
         GameObject.Find("Deer_Environment_1").transform.gameObject.SetActive(false);
         GameObject.Find("Deer_Environment_2").transform.gameObject.SetActive(true);
         GameObject.Find("Player").transform.position = new Vector3(-17.76f, 5.78f, -476f);
         maincam4sky.GetComponent<Skybox>().material = skySunny2;
     }
-    public void AssigneLevel4()
+    public void AssignLevel4()
     {
         GameObject.Find("Player").transform.position = new Vector3(-149.5f, 4.76f, 82.1f);
         GameObject.Find("Deer_Environment_2").transform.gameObject.SetActive(false);
         GameObject.Find("Deer_Environment_1").transform.gameObject.SetActive(true);
         maincam4sky.GetComponent<Skybox>().material = skySunny3;
     }
-    public void AssigneLevel5()
+    public void AssignLevel5()
     {
         GameObject.Find("Deer_Environment_1").transform.gameObject.SetActive(false);
         GameObject.Find("Deer_Environment_2").transform.gameObject.SetActive(true);
         GameObject.Find("Player").transform.position = new Vector3(-17.76f, 5.78f, -476f);
         maincam4sky.GetComponent<Skybox>().material = skyDawnDusk;
     }
-    public void AssigneLevel6()
+    public void AssignLevel6()
     {
         GameObject.Find("Player").transform.position = new Vector3(-177, 3.5f, -507f);
         GameObject.Find("Deer_Environment_1").transform.gameObject.SetActive(false);
         GameObject.Find("Deer_Environment_2").transform.gameObject.SetActive(true);
         maincam4sky.GetComponent<Skybox>().material = skyOvercast;
     }
-    public void AssigneLevel7()
+    public void AssignLevel7()
     {
 
         GameObject.Find("Deer_Environment_1").transform.gameObject.SetActive(true);
@@ -189,14 +189,14 @@ public class Deer_PlayLoader : MonoBehaviour
         GameObject.Find("Player").transform.position = new Vector3(26.52f, 6.1f, 184f);
         maincam4sky.GetComponent<Skybox>().material = skySunny2;
     }
-    public void AssigneLevel8()
+    public void AssignLevel8()
     {
         GameObject.Find("Player").transform.position = new Vector3(-248.9f, 2.76f, -354.4f);
         GameObject.Find("Deer_Environment_2").transform.gameObject.SetActive(true);
         GameObject.Find("Deer_Environment_1").transform.gameObject.SetActive(false);
         maincam4sky.GetComponent<Skybox>().material = skySunny1;
     }
-    public void AssigneLevel9()
+    public void AssignLevel9()
     {
         GameObject.Find("Player").transform.position = new Vector3(-121.7f, 5.7f, 17.37f);
         GameObject.Find("Deer_Environment_2").transform.gameObject.SetActive(false);

@@ -49,11 +49,11 @@ public class Deer_menu : MonoBehaviour
          .LoadAd();
 
         }
-        StartCoroutine(loadingUIGUNSELEction());
+        StartCoroutine(loadingUIGunSelection());
         
 
     }
-    IEnumerator loadingUIGUNSELEction()
+    IEnumerator loadingUIGunSelection()
     {
         
 
