@@ -7,7 +7,7 @@ public class EndTests : Game
     static void FinishLevel1() { foreach (string deer in new[] { "Deer", "RunningDeer", "IdleDeer" }) Shoot(deer); }
 
     [Fact]
-    public void J12_reaching_the_score_finishes_the_level_or_asks_for_a_rating()
+    public void reaching_the_score_finishes_the_level_or_asks_for_a_rating()
     {
         Play(1, 0);
         FinishLevel1();
@@ -30,7 +30,7 @@ public class EndTests : Game
     }
 
     [Fact]
-    public void J13_the_clock_counts_down_warns_and_ends_the_level()
+    public void the_clock_counts_down_warns_and_ends_the_level()
     {
         Play(1, 0);
         Assert.Equal(" 01 : 59", Text("txttimner"));
@@ -48,7 +48,7 @@ public class EndTests : Game
     }
 
     [Fact]
-    public void J14_out_of_bullets_ends_the_level_5_seconds_later_unless_it_was_finished()
+    public void out_of_bullets_ends_the_level_5_seconds_later_unless_it_was_finished()
     {
         Play(1, 0);
         for (int shot = 0; shot < 8; shot++) Shoot("Rock");
@@ -72,7 +72,7 @@ public class EndTests : Game
     }
 
     [Fact]
-    public void J15_an_enemy_that_touches_the_player_ends_the_level_and_others_do_nothing()
+    public void an_enemy_that_touches_the_player_ends_the_level_and_others_do_nothing()
     {
         Play(1, 0);
         Shoot("Deer");
@@ -99,7 +99,7 @@ public class EndTests : Game
     }
 
     [Fact]
-    public void J16_the_reward_offer_shows_with_one_bullet_left()
+    public void the_reward_offer_shows_with_one_bullet_left()
     {
         Play(1, 0);
         for (int shot = 0; shot < 6; shot++) Shoot("Rock");
@@ -109,7 +109,7 @@ public class EndTests : Game
     }
 
     [Fact]
-    public void J17_pause_freezes_and_its_buttons_resume_restart_or_leave()
+    public void pause_freezes_and_its_buttons_resume_restart_or_leave()
     {
         Play(1, 0);
         Do("wait 1", "UIPause_Menu", "wait 0.1");

@@ -4,7 +4,7 @@ using Xunit;
 public class LevelTests : Game
 {
     [Fact]
-    public void J5_a_level_starts_from_its_table_at_its_place()
+    public void a_level_starts_from_its_table_at_its_place()
     {
         Deer_Player_GameOver.isGameOver = true;
         Time.timeScale = 0.6f;
@@ -22,7 +22,7 @@ public class LevelTests : Game
     }
 
     [Fact]
-    public void J6_a_video_ad_shows_on_the_first_level_load_and_then_every_fourth()
+    public void a_video_ad_shows_on_the_first_level_load_and_then_every_fourth()
     {
         Deer_PlayLoader.incrementShowAds = 4;
         for (int load = 1; load <= 5; load++)
@@ -33,7 +33,7 @@ public class LevelTests : Game
     }
 
     [Fact]
-    public void J7_the_wolf_howls_from_8_to_16_seconds()
+    public void the_wolf_howls_from_8_to_16_seconds()
     {
         Do("play 1 0", "wait 7.9");
         Assert.False(Shown("wold_voice"));
@@ -44,7 +44,7 @@ public class LevelTests : Game
     }
 
     [Fact]
-    public void J8_only_the_selected_gun_shows_idle()
+    public void only_the_selected_gun_shows_idle()
     {
         string[] idle = { "ak47_idle", "idle", "idle", "awp_idle" };
         for (int gun = 0; gun < 4; gun++)

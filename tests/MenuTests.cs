@@ -7,7 +7,7 @@ public class MenuTests : Game
     static string SoundSprite => GameObject.Find("BtnSound").GetComponent<Image>().sprite.name;
 
     [Fact]
-    public void J1_the_menu_opens_with_the_saved_sound_setting()
+    public void the_menu_opens_with_the_saved_sound_setting()
     {
         Do("wait 0.1");
         Assert.True(Shown("Main_ADS"));
@@ -22,7 +22,7 @@ public class MenuTests : Game
     }
 
     [Fact]
-    public void J2_the_sound_toggle_flips_volume_sprite_and_setting()
+    public void the_sound_toggle_flips_volume_sprite_and_setting()
     {
         Do("wait 0.1", "OnClickAudioToggle");
         Assert.Equal((1f, "OnAudio", 1), (AudioListener.volume, SoundSprite, PlayerPrefs.GetInt(GameManager.GameAUDIO_)));
@@ -31,14 +31,14 @@ public class MenuTests : Game
     }
 
     [Fact]
-    public void J3_rate_us_opens_the_store_page()
+    public void rate_us_opens_the_store_page()
     {
         Do("wait 0.1", "OnClickRateUs");
         Assert.Contains("OpenURL market://details?id=" + GameManager.DeerGames, Printed);
     }
 
     [Fact]
-    public void J4_play_shows_loading_then_the_gun_panel_and_asks_for_an_ad_only_online()
+    public void play_shows_loading_then_the_gun_panel_and_asks_for_an_ad_only_online()
     {
         Do("wait 0.1", "GunSelection");
         Assert.True(Shown("LoadingImage"));

@@ -8,7 +8,7 @@ public class ShotTests : Game
     static float Distance(Vector3 a, Vector3 b) { return System.MathF.Sqrt((a - b).sqrMagnitude); }
 
     [Fact]
-    public void J9_a_shot_fires_counts_the_bullet_and_returns_the_gun()
+    public void a_shot_fires_counts_the_bullet_and_returns_the_gun()
     {
         Play(1, 3);
         Do("aim Rock", "OnClickgun_fire", "wait 0.02");
@@ -32,7 +32,7 @@ public class ShotTests : Game
     }
 
     [Fact]
-    public void J10_a_shot_animal_dies_where_it_is_hit_and_only_game_counts()
+    public void a_shot_animal_dies_where_it_is_hit_and_only_game_counts()
     {
         Play(4, 0);
         string[] animals = { "Wolf", "Deer", "RunningDeer", "IdleDeer", "Ibex" };
@@ -50,7 +50,7 @@ public class ShotTests : Game
     }
 
     [Fact]
-    public void J10_a_headshot_slows_time_the_ground_blasts_and_other_things_take_only_the_bullet()
+    public void a_headshot_slows_time_the_ground_blasts_and_other_things_take_only_the_bullet()
     {
         Play(1, 0);
         Shoot("Rock");
@@ -73,7 +73,7 @@ public class ShotTests : Game
     }
 
     [Fact]
-    public void J11_a_crosshair_held_on_a_wolf_over_a_second_is_reported()
+    public void a_crosshair_held_on_a_wolf_over_a_second_is_reported()
     {
         Play(1, 0);
         Do("aim WolfPack", "wait 0.9");
@@ -83,7 +83,7 @@ public class ShotTests : Game
     }
 
     [Fact]
-    public void J18_an_effect_is_gone_when_its_life_time_has_run_out()
+    public void an_effect_is_gone_when_its_life_time_has_run_out()
     {
         Play(1, 0);
         Do("aim Rock", "OnClickgun_fire", "wait 0.9");
