@@ -57,10 +57,10 @@ public class Deer_PlayLoader : MonoBehaviour
         yield return new WaitForSeconds(8);
         wold_voice.SetActive(true);
 
-        StartCoroutine(wolfvoice2());
+        StartCoroutine(wolfvoiceEnd());
     }
 
-    IEnumerator wolfvoice2()
+    IEnumerator wolfvoiceEnd()
     {
         yield return new WaitForSeconds(8);
         wold_voice.SetActive(false);
